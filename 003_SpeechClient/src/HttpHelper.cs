@@ -50,6 +50,22 @@ namespace SpeechClient
         public string lpProvider;
     }
 
+    /// <summary>
+    /// Interop structure with the NETRESOURCE layout, as a class so that it is passed by reference.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
+    public class NETRESOURCE2
+    {
+        public int dwScope;
+        public int dwType;
+        public int dwDisplayType;
+        public int dwUsage;
+        public string lpLocalName;
+        public string lpRemoteName;
+        public string Comment;
+        public string lpProvider;
+    }
+
     #endregion
 
     #region Native methods
