@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Http;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 using SpeechClient;
@@ -22,20 +21,11 @@ namespace Libraries.Tests
 
         public HttpClientBaseTests()
         {
-            _baseUrl = "http://127.0.0.1:" + FreePort() + "/";
+            _baseUrl = "http://127.0.0.1:" + StandIn.FreePort() + "/";
             _listener.Prefixes.Add(_baseUrl);
             _listener.Start();
             Task.Run(Serve);
             _client = new HttpClientBase(new HttpClientHandler(), _baseUrl, "Test", false);
-        }
-
-        public static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
         }
 
         private async Task Serve()
@@ -112,8 +102,8 @@ namespace Libraries.Tests
             Assert.False(result.Success);
             Assert.Equal(HttpStatusCode.NotFound, result.Status);
 
-            var closed = new HttpClientBase(new HttpClientHandler(), "http://127.0.0.1:" + FreePort() + "/", "Test", false);
-            result = await closed.DoPostRequest("http://127.0.0.1:" + FreePort() + "/a", "{}");
+            var closed = new HttpClientBase(new HttpClientHandler(), "http://127.0.0.1:" + StandIn.FreePort() + "/", "Test", false);
+            result = await closed.DoPostRequest("http://127.0.0.1:" + StandIn.FreePort() + "/a", "{}");
             Assert.False(result.Success);
             Assert.False(string.IsNullOrEmpty(result.Message));
         }

@@ -1,0 +1,72 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+
+namespace Libraries.Tests
+{
+    /// <summary>
+    /// Starts a stand-in of stubs/ (or another program) on the given port and stops it on Dispose.
+    /// </summary>
+    public class StandIn : IDisposable
+    {
+        private readonly Process _process;
+
+        public StandIn(string fileName, string arguments, int port, string workingDirectory = null)
+        {
+            _process = Process.Start(new ProcessStartInfo(fileName, arguments)
+            {
+                UseShellExecute = false,
+                WorkingDirectory = workingDirectory ?? Root,
+                RedirectStandardInput = true
+            });
+            for (int i = 0; i < 150 && !_process.HasExited; i++)
+            {
+                try
+                {
+                    using (new TcpClient("127.0.0.1", port)) return;
+                }
+                catch (SocketException)
+                {
+                    Thread.Sleep(100);
+                }
+            }
+            throw new InvalidOperationException(fileName + " " + arguments + " did not open port " + port);
+        }
+
+        public static StandIn Stub(string script, int port, string arguments)
+        {
+            return new StandIn("python3", Path.Combine("stubs", script) + " --port " + port + " " + arguments, port);
+        }
+
+        /// <summary>
+        /// The checkout's root: the first folder above the tests that holds stubs/.
+        /// </summary>
+        public static string Root
+        {
+            get
+            {
+                var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+                while (!Directory.Exists(Path.Combine(dir.FullName, "stubs"))) dir = dir.Parent;
+                return dir.FullName;
+            }
+        }
+
+        public static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        public void Dispose()
+        {
+            if (!_process.HasExited) _process.Kill();
+            _process.WaitForExit();
+        }
+    }
+}
