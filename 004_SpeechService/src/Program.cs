@@ -11,8 +11,6 @@ using System.Xml.Serialization;
 using System.Reflection;
 using SpeechClient.Models;
 using SpeechClient.Phonexia;
-using SpeechClient.Nuance;
-using SpeechClient.Nuance.Nmaas;
 
 
 namespace SpeechService
@@ -74,7 +72,7 @@ namespace SpeechService
                 // switch word counts as that switch.
                 if (argument.StartsWith("-talvavan:", true, null))
                 {
-                    MySpeechServiceSettings.ServiceSettings.TalvavanFull = argument.Substring(5);
+                    MySpeechServiceSettings.ServiceSettings.TalvavanFull = argument.Substring("-talvavan:".Length);
                     // Splits into host and port. For example, "host" gives port 975 and
                     // "host:1234" gives 1234. With more than two parts, Talvavan and TalvavanPort keep their
                     // earlier values.
