@@ -54,6 +54,21 @@ namespace Libraries.Tests
             }
         }
 
+        /// <summary>
+        /// Copies the built SpeechService (004) into dir, with its WCF host on the given port.
+        /// </summary>
+        public static void CopySpeechService(string dir, int wcfPort)
+        {
+            string configuration = Path.GetFileName(Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar)));
+            string built = Path.Combine(Root, "004_SpeechService", "bin", configuration, "net48");
+            foreach (var file in Directory.GetFiles(built))
+            {
+                File.Copy(file, Path.Combine(dir, Path.GetFileName(file)), true);
+            }
+            string config = Path.Combine(dir, "SpeechService.exe.config");
+            File.WriteAllText(config, File.ReadAllText(config).Replace("localhost:8731", "localhost:" + wcfPort));
+        }
+
         public static int FreePort()
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);

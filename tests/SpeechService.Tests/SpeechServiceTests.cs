@@ -183,13 +183,9 @@ namespace SpeechService.Tests
         [Fact]
         public void CommandLineNeedsTalvavanAndOneModeAndReachesTheGivenPort()
         {
-            foreach (var file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory))
-            {
-                if (file.EndsWith(".dll") || file.EndsWith(".exe")) File.Copy(file, Path.Combine(_dir, Path.GetFileName(file)));
-            }
             int wcfPort = StandIn.FreePort();
-            File.WriteAllText(Path.Combine(_dir, "SpeechService.exe.config"), File.ReadAllText(Path.Combine(StandIn.Root, "004_SpeechService", "App.config"))
-                .Replace("localhost:8731", "localhost:" + wcfPort));
+            StandIn.CopySpeechService(_dir, wcfPort);
+            File.Delete(Path.Combine(_dir, "settings.xml"));
             Assert.Equal("Invalid command line (Talvavan path is missing)!", Run("-debug"));
             Assert.Equal("Invalid command line!", Run("-debug -install -talvavan:127.0.0.1"));
 
