@@ -74,8 +74,7 @@ namespace SpeechService
                 try
                 {
                     _loggedIn = false;
-                    _client.Login().GetAwaiter().GetResult();
-                    _loggedIn = true;
+                    Login();
                     var info = _client.GetServerInfo().GetAwaiter().GetResult();
                     Log("Test: speech engine {0} {1}", info.Type, info.Version);
                     return ResultCode.Success;

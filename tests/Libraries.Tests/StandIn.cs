@@ -55,13 +55,20 @@ namespace Libraries.Tests
         }
 
         /// <summary>
+        /// The build output folder of a part, in the configuration the tests were built in.
+        /// </summary>
+        public static string BuildOutput(string part, string framework)
+        {
+            string configuration = Path.GetFileName(Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar)));
+            return Path.Combine(Root, part, "bin", configuration, framework);
+        }
+
+        /// <summary>
         /// Copies the built SpeechService (004) into dir, with its WCF host on the given port.
         /// </summary>
         public static void CopySpeechService(string dir, int wcfPort)
         {
-            string configuration = Path.GetFileName(Path.GetDirectoryName(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar)));
-            string built = Path.Combine(Root, "004_SpeechService", "bin", configuration, "net48");
-            foreach (var file in Directory.GetFiles(built))
+            foreach (var file in Directory.GetFiles(BuildOutput("004_SpeechService", "net48")))
             {
                 File.Copy(file, Path.Combine(dir, Path.GetFileName(file)), true);
             }

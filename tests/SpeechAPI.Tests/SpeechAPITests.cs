@@ -49,7 +49,7 @@ namespace SpeechAPI.Tests
             File.WriteAllText(Path.Combine(Dir, "api", "appsettings.json"),
                 "{\"Configuration\": {\"SpeechServiceURL\": \"net.tcp://localhost:" + wcfPort + "/SpeechService\", \"VirtualDirectory\": \"" + virtualDirectory + "\"}}");
             int port = StandIn.FreePort();
-            string api = Path.Combine(StandIn.Root, "002_QuadaZa", "bin", Path.GetFileName(Path.GetDirectoryName(AppContext.BaseDirectory.TrimEnd('/'))), "net10.0", "SpeechAPI.dll");
+            string api = Path.Combine(StandIn.BuildOutput("002_QuadaZa", "net10.0"), "SpeechAPI.dll");
             var process = new StandIn("dotnet", api + " --urls http://127.0.0.1:" + port, port, Path.Combine(Dir, "api"));
             Http.BaseAddress = new Uri("http://127.0.0.1:" + port);
             return process;
