@@ -163,7 +163,7 @@ namespace SpeechService.Tests
                     Assert.DoesNotContain("Value=\"0\"", start);
 
                     writer.WriteLine("<Dictionary></Dictionary>");
-                    WaitFor(() => { engine.SocketHandler.DoEvents(); return engine.StartVoiceprintVerification(7, 2) == ResultCode.UnknownObject; });
+                    WaitFor(() => { engine.SocketHandler.DoEvents(); return engine.StartVoiceprintVerification(7, 1) == ResultCode.UnknownObject; });
                     writer.WriteLine("not xml");
                     engine.SocketHandler.DoEvents();
 
