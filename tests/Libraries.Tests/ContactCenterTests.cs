@@ -39,14 +39,14 @@ namespace Libraries.Tests
         [Fact]
         public void XmlDictionaryRoundTripsEscapedTextAndClearsOnBadEntries()
         {
-            var xml = XmlHelper.GetAsXmlDict(new List<long> { 5, 7 }, new List<string> { "1,2", "say \"a  <b>\" & c" });
-            Assert.Equal("<Dictionary><Entry Key=\"5\" Value=\"1,2\" /><Entry Key=\"7\" Value=\"say &quot;a &#160;&lt;b&gt;&quot; &amp; c\" /></Dictionary>", xml);
+            var xml = XmlHelper.GetAsXmlDict(new List<long> { 5, 7 }, new List<string> { "1,2", "say \"a  <b>\" & c \U0001F600" });
+            Assert.Equal("<Dictionary><Entry Key=\"5\" Value=\"1,2\" /><Entry Key=\"7\" Value=\"say &quot;a &#32;&lt;b&gt;&quot; &amp; c &#128512;\" /></Dictionary>", xml);
 
             var keys = new List<long>();
             var values = new List<string>();
             Assert.True(XmlHelper.GetDictFromXml(ref xml, keys, values));
             Assert.Equal(new long[] { 5, 7 }, keys);
-            Assert.Equal(new[] { "1,2", "say \"a \u00a0<b>\" & c" }, values);
+            Assert.Equal(new[] { "1,2", "say \"a  <b>\" & c \U0001F600" }, values);
 
             Assert.Equal("", XmlHelper.GetAsXmlDict(new List<long> { 1 }, new List<string>()));
 
@@ -91,16 +91,22 @@ namespace Libraries.Tests
         [Fact]
         public void TimeToolsShiftsByTheServerDifferenceOnceReceived()
         {
+            string timeZone = Environment.GetEnvironmentVariable("TZ");
             try
             {
+                Environment.SetEnvironmentVariable("TZ", "Asia/Tokyo");
+                TimeZoneInfo.ClearCachedData();
+                for (int i = 0; i < 100; i++) Assert.Equal(32400, TimeTools.GetCurrentUTCOffsetLocal_system());
                 TimeTools.m_nUTCShift_sec = 3600;
                 Assert.InRange((DateTime.UtcNow - TimeTools.GetCurrentTimeUTC()).TotalSeconds, -5, 5);
                 TimeTools.m_bReceivedServerUTC = true;
                 Assert.InRange((DateTime.UtcNow - TimeTools.GetCurrentTimeUTC()).TotalSeconds, 3595, 3605);
-                Assert.InRange(TimeTools.GetCurrentUTCOffsetLocal() - TimeTools.GetCurrentUTCOffsetLocal_system(), 3599, 3601);
+                for (int i = 0; i < 100; i++) Assert.Equal(32400 + 3600, TimeTools.GetCurrentUTCOffsetLocal());
             }
             finally
             {
+                Environment.SetEnvironmentVariable("TZ", timeZone);
+                TimeZoneInfo.ClearCachedData();
                 TimeTools.m_bReceivedServerUTC = false;
                 TimeTools.m_nUTCShift_sec = 0;
             }

@@ -54,7 +54,7 @@ namespace ContactCenter.Helpers
         }
 
         /// <summary>
-        /// Returns local minus UTC in whole seconds, truncated toward zero.
+        /// Returns local minus UTC in whole seconds, rounded to the nearest.
         /// </summary>
         public static int GetCurrentUTCOffsetLocal()
         {
@@ -70,10 +70,10 @@ namespace ContactCenter.Helpers
             if (m_bHighResolutionDateTime)
             {
                 // DateTime.Now and the UTC reading are taken at different instants, so the result
-                // can be off by a fraction of a second before truncation.
-                return (int)(DateTime.Now - HighResolutionDateTime.UtcNow).TotalSeconds;
+                // is off by a fraction of a second, which rounding removes.
+                return (int)Math.Round((DateTime.Now - HighResolutionDateTime.UtcNow).TotalSeconds);
             }
-            return (int)(DateTime.Now - DateTime.UtcNow).TotalSeconds;
+            return (int)Math.Round((DateTime.Now - DateTime.UtcNow).TotalSeconds);
         }
 
         public static int GetCurrentUTCOffsetLocal_server()
@@ -89,7 +89,7 @@ namespace ContactCenter.Helpers
                 dOffset = (DateTime.Now - DateTime.UtcNow).TotalSeconds;
             }
             // adjust this with the server shift
-            return (int)dOffset + m_nUTCShift_sec;
+            return (int)Math.Round(dOffset) + m_nUTCShift_sec;
         }
 
 

@@ -127,7 +127,7 @@ namespace ContactCenter.Helpers
                             if (i > 0)
                             {
                                 if (strString[i - 1] == ' ')   // Make sure not to trim leading spaces even possible
-                                    strRes +=  "&#160;";
+                                    strRes +=  "&#32;";
                                 else
                                     strRes +=  " ";
                             }
@@ -143,6 +143,8 @@ namespace ContactCenter.Helpers
                             break;
                     }
                 }
+                else if (char.IsSurrogatePair(strString, i))    // One reference for the whole character, as XML allows no halves
+                    strRes += string.Format("&#{0};", char.ConvertToUtf32(ch, strString[++i]));
                 else
                     strRes += string.Format("&#{0};", (int)ch);
             }
@@ -180,7 +182,7 @@ namespace ContactCenter.Helpers
                     strValue = strValue.Substring(1);
                     long nCharNum;
                     if (long.TryParse(strValue, out nCharNum))
-                        strRes += ((char)nCharNum).ToString();
+                        strRes += nCharNum > char.MaxValue ? char.ConvertFromUtf32((int)nCharNum) : ((char)nCharNum).ToString();
                 }
 
                 ix = iy + 1;
