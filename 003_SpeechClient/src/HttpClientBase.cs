@@ -206,6 +206,7 @@ namespace SpeechClient
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
             }
             catch (Exception ex)
@@ -255,6 +256,7 @@ namespace SpeechClient
             }
             catch (Exception ex)
             {
+                result.Message = ex.Message;
                 TraceMessage(requestId + "Error in doPatchRequest: ", ex, LogLevel.Error);
             }
 
@@ -276,9 +278,9 @@ namespace SpeechClient
             {
                 foreach (var a in args)
                 {
-                    // Pairs are joined with "&" in dictionary order, with no encoding. For
-                    // example, {page: "2", size: "100"} gives "page=2&size=100".
-                    urlArgs +=  (string.IsNullOrEmpty(urlArgs) ? "" : "&") + a.Key + "=" + a.Value;
+                    // Pairs are joined with "&" in dictionary order, each name and value URL-encoded.
+                    // For example, {page: "2", size: "100"} gives "page=2&size=100".
+                    urlArgs +=  (string.IsNullOrEmpty(urlArgs) ? "" : "&") + WebUtility.UrlEncode(a.Key) + "=" + WebUtility.UrlEncode(a.Value);
                 }
             }
             long requestId = GetNewRequestId();
@@ -303,6 +305,7 @@ namespace SpeechClient
             }
             catch (Exception ex)
             {
+                result.Message = ex.Message;
                 TraceMessage(requestId + "Error in doGetRequest: ", ex, LogLevel.Error);
             }
             return result;

@@ -144,7 +144,7 @@ namespace SpeechClient
         [DllImport("Mpr.dll")]
         internal static extern int WNetUseConnection(
             IntPtr hwndOwner,
-            NETRESOURCE lpNetResource,
+            ref NETRESOURCE lpNetResource,
             string lpPassword,
             string lpUserID,
             int dwFlags,

@@ -106,6 +106,15 @@ namespace Libraries.Tests
             result = await closed.DoPostRequest("http://127.0.0.1:" + StandIn.FreePort() + "/a", "{}");
             Assert.False(result.Success);
             Assert.False(string.IsNullOrEmpty(result.Message));
+            result = await closed.DoPutRequest("http://127.0.0.1:" + StandIn.FreePort() + "/b", "{}");
+            Assert.False(result.Success);
+            Assert.False(string.IsNullOrEmpty(result.Message));
+            result = await closed.DoPatchRequest("c", "<z/>");
+            Assert.False(result.Success);
+            Assert.False(string.IsNullOrEmpty(result.Message));
+            result = await closed.DoGetRequest("http://127.0.0.1:" + StandIn.FreePort() + "/items", null);
+            Assert.False(result.Success);
+            Assert.False(string.IsNullOrEmpty(result.Message));
         }
     }
 }

@@ -76,7 +76,7 @@ namespace SpeechClient.Phonexia
         public async Task<SpeechClientVBSResult> GetVBSStreamResult(string taskId, string voiceprintId)
         {
             var result = Read<PhonexiaVBSStreamResponse>(await DoGetRequest(GetUrl("technologies/speakerid/stream/result"),
-                new Dictionary<string, string> { { "task_id", taskId }, { "voiceprint", Uri.EscapeDataString(voiceprintId) } })).result;
+                new Dictionary<string, string> { { "task_id", taskId }, { "voiceprint", voiceprintId } })).result;
             return new SpeechClientVBSResult
             {
                 Utterence = result.utterance_length,
