@@ -183,12 +183,12 @@ namespace SpeechService
                     {
                         if (service.ServiceName.Equals(strServiceName, StringComparison.InvariantCultureIgnoreCase))
                         {
+                            bFound = true;
                             // The service is started only from Stopped; any other status counts as
                             // already running.
                             if (service.Status == ServiceControllerStatus.Stopped)
                             {
                                 service.Start();
-                                bFound = true;
                             }
                             else
                             {
@@ -357,10 +357,10 @@ namespace SpeechService
                 if (File.Exists(SettingsFile))
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(SpeechServiceSettings));
-                    StreamReader reader = new StreamReader(SettingsFile);
-                    result = (SpeechServiceSettings)serializer.Deserialize(reader);
-                    reader.Close();
-
+                    using (StreamReader reader = new StreamReader(SettingsFile))
+                    {
+                        result = (SpeechServiceSettings)serializer.Deserialize(reader);
+                    }
                 }
             }
             catch (Exception)
