@@ -26,8 +26,10 @@ public class SpeechService
     {
         if (_clientWrapper == null)
         {
-            _clientWrapper = new WCFClientWrapper<SpeechServiceClient, ISpeechService, object>(URL);
-            _clientWrapper.AutoReconnect = false;
+            // Requests that arrive together before the first wrapper exists all keep the one stored first.
+            var clientWrapper = new WCFClientWrapper<SpeechServiceClient, ISpeechService, object>(URL);
+            clientWrapper.AutoReconnect = false;
+            System.Threading.Interlocked.CompareExchange(ref _clientWrapper, clientWrapper, null);
         }
         else if (_clientWrapper.Client != null && DateTime.Now - _lastActivity > MinimumDelayBeforeTestOnVerify)
         {

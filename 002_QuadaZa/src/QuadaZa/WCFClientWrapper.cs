@@ -4,6 +4,7 @@ using System;
 using ServiceModel = System.ServiceModel;
 using Threading = System.Threading;
 using ServiceModelChannels = System.ServiceModel.Channels;
+using System.Runtime.CompilerServices;
 
 public class WCFClientWrapper
 {
@@ -126,10 +127,11 @@ public class WCFClientWrapper<TClient, TInterface, TCallback> : WCFClientWrapper
     /// With reset false an open client is kept (NoAction); otherwise a fresh client replaces it,
     /// and Client is assigned only after its channel is open.
     /// </summary>
+    [MethodImpl(MethodImplOptions.Synchronized)]
     public VerifyClientResult VerifyClient(bool reset)
     {
-        // The timer starts disarmed and fires only when a close or fault handler arms it while
-        // AutoReconnect is set.
+        // The timer starts disarmed and fires only when a close or fault handler, or a failed
+        // reconnect, arms it while AutoReconnect is set.
         if (ReconnectTimer == null)
             ReconnectTimer = new Threading.Timer(VerifyClientWithDelay, this, Threading.Timeout.Infinite, Threading.Timeout.Infinite);
 
@@ -150,24 +152,7 @@ public class WCFClientWrapper<TClient, TInterface, TCallback> : WCFClientWrapper
             WriteToLog?.Invoke(LogMessageType.info, init ? "Creating connection {0} ..." : "Restoring connection {0} ...", typeof(TClient).Name);
 
             TClient newClient = null;
-
-            // A callback type other than object means a duplex client, which needs an instance
-            // context wrapping a new callback object.
-            if (typeof(TCallback) != typeof(object))
-            {
-                var instanceContext = new ServiceModel.InstanceContext(Activator.CreateInstance(typeof(TCallback)));
-
-                instanceContext.Faulted += InstanceContext_Faulted;
-                instanceContext.Closed += InstanceContext_Closed;
-
-                newClient = (TClient)Activator.CreateInstance(typeof(TClient), instanceContext, Binding, Address);
-            }
-            else
-            {
-                newClient = (TClient)Activator.CreateInstance(typeof(TClient), Binding, Address);
-            }
-
-            clientBase = newClient as ServiceModel.ClientBase<TInterface>;
+            clientBase = null;
 
             string lastExceptionMessage = null;
             int connectionAttempts = 1;
@@ -176,6 +161,29 @@ public class WCFClientWrapper<TClient, TInterface, TCallback> : WCFClientWrapper
             // caller for about half a second.
             while ((clientBase == null || !clientBase.State.Equals(ServiceModel.CommunicationState.Opened)) && connectionAttempts <= _maxConnectionAttempts)
             {
+                // Each attempt after a failed one builds a new client, as an aborted channel
+                // cannot be opened again.
+                if (clientBase == null)
+                {
+                    // A callback type other than object means a duplex client, which needs an instance
+                    // context wrapping a new callback object.
+                    if (typeof(TCallback) != typeof(object))
+                    {
+                        var instanceContext = new ServiceModel.InstanceContext(Activator.CreateInstance(typeof(TCallback)));
+
+                        instanceContext.Faulted += InstanceContext_Faulted;
+                        instanceContext.Closed += InstanceContext_Closed;
+
+                        newClient = (TClient)Activator.CreateInstance(typeof(TClient), instanceContext, Binding, Address);
+                    }
+                    else
+                    {
+                        newClient = (TClient)Activator.CreateInstance(typeof(TClient), Binding, Address);
+                    }
+
+                    clientBase = newClient as ServiceModel.ClientBase<TInterface>;
+                }
+
                 // A channel still opening is left alone and only waited on, rather than opened a
                 // second time.
                 if (clientBase == null || !clientBase.State.Equals(ServiceModel.CommunicationState.Opening))
@@ -186,12 +194,13 @@ public class WCFClientWrapper<TClient, TInterface, TCallback> : WCFClientWrapper
                     }
                     catch (Exception exc)
                     {
-                        // Keeps the first failure, since later attempts usually fail on the
-                        // aborted channel and would hide the cause.
+                        // Keeps the first failure, the cause that later attempts would only
+                        // repeat.
                         if (lastExceptionMessage == null)
                             lastExceptionMessage = exc.Message;
 
                         clientBase?.Abort();
+                        clientBase = null;
                     }
                 }
 
@@ -228,6 +237,15 @@ public class WCFClientWrapper<TClient, TInterface, TCallback> : WCFClientWrapper
             // fault can trigger a delayed reconnect.
             clientBase.InnerChannel.Faulted += InnerChannel_Faulted;
             clientBase.InnerChannel.Closed += InnerChannel_Closed;
+
+            // The replaced client is released without its handlers, so its close starts no
+            // reconnect.
+            if (Client is ServiceModel.ClientBase<TInterface> oldClient)
+            {
+                oldClient.InnerChannel.Faulted -= InnerChannel_Faulted;
+                oldClient.InnerChannel.Closed -= InnerChannel_Closed;
+                oldClient.Abort();
+            }
 
             Client = newClient;
 
@@ -281,8 +299,9 @@ public class WCFClientWrapper<TClient, TInterface, TCallback> : WCFClientWrapper
     /// </summary>
     private static void VerifyClientWithDelay(object state)
     {
-        if (state is WCFClientWrapper<TClient, TInterface, TCallback> client)
-            client.VerifyClient(true);
+        // A failed attempt arms the timer again, so reconnecting goes on while the service is down.
+        if (state is WCFClientWrapper<TClient, TInterface, TCallback> client && client.VerifyClient(true) == VerifyClientResult.Error && client.AutoReconnect)
+            client.VerifyClientWithDelay(_delayBetweenConnectionAttempts_ms);
     }
 
     #endregion METHODS ===================================================================================================
